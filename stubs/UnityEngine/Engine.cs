@@ -275,7 +275,8 @@ namespace UnityEngine {
 						a.transform.position.y += Math.Sign (a.transform.position.y - b.transform.position.y) * overlap.y;
 						body.velocity.y = 0;
 					}
-					if (now.Add ((a, b)) && !touching.Contains ((a, b))) {
+					now.Add ((a, b));
+					if (!touching.Contains ((a, b))) {
 						Enter (a, b, trigger);
 						Enter (b, a, trigger);
 					}
