@@ -193,7 +193,7 @@ public class Runner_Movement : MonoBehaviour {
 		RaycastHit2D wallHit;
 		wallHit = Physics2D.CircleCast (transform.position, distToGround, -Vector2.right, distToGround);
 
-		if(wallHit && wallHit)
+		if(wallHit)
 		{
 			bodyParts.eulerAngles = new Vector3 (0, 0, -90);
 			bodyParts.localScale = new Vector3(-1, bodyParts.localScale.y, 1);
