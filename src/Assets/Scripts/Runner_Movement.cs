@@ -46,9 +46,6 @@ public class Runner_Movement : MonoBehaviour {
 	//player movement
 	void Move()
 	{
-		//check key pressed
-		bool stopped = true;
-
 		CheckGround ();
 		CheckCeiling ();
 
@@ -102,7 +99,7 @@ public class Runner_Movement : MonoBehaviour {
 				jumping = false;
 			}
 		}
-		else if (onWall == stopped) {
+		else {
 			if (jumping) {
 				ridingOnWall = true;
 				curJumpDuration = 0;
