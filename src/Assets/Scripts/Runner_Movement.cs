@@ -67,7 +67,7 @@ public class Runner_Movement : MonoBehaviour {
 			onWall = true;
 		} else {
 			onWall = false;
-			bodyParts.eulerAngles = new Vector3 (0, 0, 0);
+			bodyParts.eulerAngles = Vector3.zero;
 		}
 
 		if (!onWall) {
